@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no arguments, so listeners get no hit details.
+/// </summary>
+public delegate void OnHitHandler();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no arguments, so listeners get no kill details.
+/// </summary>
+public delegate void OnOneKillHandler();
