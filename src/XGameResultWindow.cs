@@ -51,8 +51,7 @@ public class XGameResultWindow : MonoBehaviour
     private void BackToLobby()
     {
         Show(false);
-        // Sets the battle stage, although the method name points to the lobby.
-        XMain.instance.stageMaanger.stage = GameStage.BATTLE_STAGE;
+        XMain.instance.stageMaanger.stage = GameStage.LOBBY_STAGE;
     }
 
     private void Feedback()

@@ -1,14 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum SFXState
-{
-	NonState,
-	BirthState,
-	StandState,
-	DeathState,
-}
-
 [AddComponentMenu("ProjectX/SystemModule/XSFX")]
 public class XSFX : XAttachedItem
 {

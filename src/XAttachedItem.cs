@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class XAttachedItem : MonoBehaviour
+{
+	public virtual void Detach()
+	{
+		transform.parent = null;
+	}
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class XSetting
+{
+	public bool m_showHPProgress = true;
+}

@@ -1,0 +1,4 @@
+public class XUnitAttribute
+{
+	public XSkillPoint m_skillPoint = new XSkillPoint();
+}
