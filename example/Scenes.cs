@@ -28,7 +28,7 @@ public static class Scenes
 		}
 		foreach (string weapon in new string[] { "Stick_2", "Glove_1", "Spear_2" })
 		{
-			Resources.Register(XResourcePaths.m_weapon + weapon, Host.Prefab(() => Obj(weapon, null, typeof(XWeapon))));
+			Resources.Register(XResourcePaths.m_weapon + weapon, Host.Prefab(() => Obj(weapon, null).AddComponent<XWeapon>()));
 		}
 		Resources.Register(XResourcePaths.m_sfx + "CoinSFX", Host.Prefab(() => Effect("CoinSFX")));
 		Application.LoadLevel("Main");

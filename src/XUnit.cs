@@ -114,6 +114,8 @@ public class XUnit : MonoBehaviour
 	protected void Awake()
 	{
 		_m_thisTrans = transform;
+		// A unit made in the editor may come with its skin.
+		_m_skin = GetComponentInChildren<XSkin>();
 		_m_animState = AnimState.NORMAL;
 	}
 

@@ -208,9 +208,9 @@ namespace UnityEngine
 					mb.StopAllCoroutines();
 					Messages.Call(mb, "OnDestroy");
 				}
-				c.gameObject._destroyed |= go != null;
+				c.gameObject._destroyed |= !ReferenceEquals(go, null);
 			}
-			if (go != null)
+			if (!ReferenceEquals(go, null))
 			{
 				if (go.transform._parent != null)
 				{
