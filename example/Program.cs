@@ -67,7 +67,8 @@ public static class Program
 				Input.SetAxis(w[1], Number(w[2]));
 				break;
 			case "send":
-				Send(Find(w[1]), w[2], w.Length > 3 ? w[3..] : new string[0]);
+				// The battle rules reach dismissed windows too (the result window), so an inactive object counts.
+				Send(GameObject.Find(w[1]) ?? Host.Objects().Find(o => o.name == w[1]) ?? Find(w[1]), w[2], w.Length > 3 ? w[3..] : new string[0]);
 				break;
 			case "level":
 				Application.LoadLevel(w[1]);
@@ -112,7 +113,7 @@ public static class Program
 	/// would: a value of each parameter's type is parsed from the text ("null" for none).</summary>
 	public static void Send(GameObject go, string method, string[] args)
 	{
-		foreach (MonoBehaviour mb in Array.FindAll(go.GetComponentsInChildren<MonoBehaviour>(), c => c.gameObject == go))
+		foreach (MonoBehaviour mb in Array.FindAll(go.GetComponentsInChildren<MonoBehaviour>(true), c => c.gameObject == go))
 		{
 			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 			{

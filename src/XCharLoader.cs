@@ -10,20 +10,22 @@ public class XCharLoader : MonoBehaviour
     public Camera m_camera;
 
     /// <summary>
-    /// Loads the slot's unit and skin once; the skill points are copied from the slot every time.
+    /// Loads the unit and skin that the slot names now, in place of any loaded before, with the
+    /// slot's skill points.
     /// </summary>
     public void LoadSlotChar(int index)
     {
         XDataSlot slot = XMain.instance.commonData.GetDataSolt(index);
 
-        if (m_SlotChar[index] == null)
+        if (m_SlotChar[index] != null)
         {
-            XUnit unit = Instantiate(Resources.Load(XResourcePaths.m_unit + slot.m_unit)) as XUnit;
-            XSkin skin = Instantiate(Resources.Load(XResourcePaths.m_skin + slot.m_unitSkin)) as XSkin;
-            unit.EquipSkin(skin);
-            unit.transform.parent = transform;
-            m_SlotChar[index] = unit;
+            Destroy(m_SlotChar[index].gameObject);
         }
+        XUnit unit = Instantiate(Resources.Load(XResourcePaths.m_unit + slot.m_unit)) as XUnit;
+        XSkin skin = Instantiate(Resources.Load(XResourcePaths.m_skin + slot.m_unitSkin)) as XSkin;
+        unit.EquipSkin(skin);
+        unit.transform.parent = transform;
+        m_SlotChar[index] = unit;
 
         XSkillPoint sp = m_SlotChar[index].unitAttributeOp.unitAttribute.m_skillPoint;
         sp.m_CON = slot.m_skillPoint.m_CON;

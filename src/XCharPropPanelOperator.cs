@@ -29,10 +29,10 @@ public class XCharPropPanelOperator : MonoBehaviour
 
     public void OnBringIn()
     {
-        // Reset before loading so each opening discards any uncommitted additions from the last
-        // visit.
-        ResetTempSkillPoints();
+        // Load before the reset, which reads the character; each opening discards any uncommitted
+        // additions from the last visit.
         m_charLoader.LoadSlotChar(XMain.instance.commonData.m_currentSlotDataIndex);
+        ResetTempSkillPoints();
     }
 	
     //加法模块

@@ -238,22 +238,7 @@ namespace UnityEngine
 					s_loads.Remove(op);
 				}
 			}
-			// What a Start creates starts in the same frame.
-			List<MonoBehaviour> all;
-			bool started = true;
-			while (started)
-			{
-				started = false;
-				all = Behaviours();
-				foreach (MonoBehaviour mb in all)
-				{
-					if (!mb._started && mb._enabledState)
-					{
-						mb._started = started = true;
-						Messages.Call(mb, "Start");
-					}
-				}
-			}
+			StartPending();
 			Send(Behaviours(), "Update");
 			foreach (MonoBehaviour mb in Behaviours())
 			{
@@ -264,6 +249,7 @@ namespace UnityEngine
 			}
 			SphereCollider.CheckTriggers();
 			Send(Behaviours(), "LateUpdate");
+			StartPending();
 			while (s_destroyQueue.Count > 0)
 			{
 				Object o = s_destroyQueue[0];
@@ -271,6 +257,25 @@ namespace UnityEngine
 				DestroyNow(o);
 			}
 			Input.EndFrame();
+		}
+
+		/// <summary>Start for every enabled behaviour that has not started, and for what those Starts create:
+		/// at the start of a frame and again at its end, before anything enabled during it is drawn.</summary>
+		static void StartPending()
+		{
+			bool started = true;
+			while (started)
+			{
+				started = false;
+				foreach (MonoBehaviour mb in Behaviours())
+				{
+					if (!mb._started && mb._enabledState)
+					{
+						mb._started = started = true;
+						Messages.Call(mb, "Start");
+					}
+				}
+			}
 		}
 
 		static void Send(List<MonoBehaviour> list, string message)
