@@ -15,10 +15,10 @@ public class XNPCInfo : MonoBehaviour
 	public XUnit InstantiateUnit()
 	{
 		XUnit unit = Instantiate(m_unit) as XUnit;
-		if (unit != null && m_skin != null)
+		if (unit != null)
 		{
 			// Equip Skin
-			XSkin skin = Instantiate(m_skin) as XSkin;
+			XSkin skin = m_skin != null ? Instantiate(m_skin) as XSkin : null;
 			if (skin != null)
 			{
 				unit.EquipSkin(skin);

@@ -61,7 +61,7 @@ public class UnitTests
 	}
 
 	[Fact]
-	public void NPCWithoutSkinOrWeaponWarns()
+	public void NPCWithoutWeaponOrSkinWarns()
 	{
 		Battle();
 		XNPCInfo npc = Play.Find<XNPCInfo>("NPC");
@@ -74,7 +74,7 @@ public class UnitTests
 
 		npc.m_skin = null;
 		npc.m_weapon = w;
-		u = npc.InstantiateUnit();
+		Assert.Contains("Warning: XNPC::InstanceUnit: This unit doesn't have any skin!!", Log(() => u = npc.InstantiateUnit()));
 		Assert.Null(u.skin);
 		Assert.Null(u.weapon);
 		Assert.Equal(1, u.unitAttributeOp.currentHPScale);
@@ -104,9 +104,9 @@ public class UnitTests
 		s.StopAll();
 		XSFX t = XMain.instance.sfxManager.Create("CoinSFX", Vector3.zero, 1);
 		t.Detach();
-		XMain.instance.sfxManager.Delete(t);
 		Play.Steps(1);
 		Assert.True(s == null && t == null);
+		XMain.instance.sfxManager.Delete(t);
 	}
 
 	[Fact]
