@@ -155,6 +155,21 @@ public static class Program
 				Describe(go, 0, sb);
 			}
 		}
+		foreach (GameObject go in Host.Objects())
+		{
+			AudioSource source = go.GetComponent<AudioSource>();
+			if (source == null)
+			{
+				continue;
+			}
+			int heard;
+			s_heard.TryGetValue(source, out heard);
+			for (int i = heard; i < source.played.Count; i++)
+			{
+				sb.AppendFormat("sound {0} from {1}\n", source.played[i].name, go.name);
+			}
+			s_heard[source] = source.played.Count;
+		}
 		foreach (Vector3[] l in Gizmos.lines)
 		{
 			sb.AppendFormat("gizmo line {0} - {1}\n", l[0], l[1]);
@@ -162,6 +177,8 @@ public static class Program
 		Gizmos.lines.Clear();
 		return sb.ToString();
 	}
+
+	static Dictionary<AudioSource, int> s_heard = new Dictionary<AudioSource, int>();
 
 	static void Describe(GameObject go, int depth, StringBuilder sb)
 	{
@@ -191,6 +208,11 @@ public static class Program
 		else if (button != null)
 		{
 			what = "[" + go.name + "]" + (button.Color.a < 1 ? " alpha " + button.Color.a : "");
+			XDirectionPad pad = go.GetComponent<XDirectionPad>();
+			if (pad != null && pad.m_dirSprite != null)
+			{
+				what += " thumb at " + pad.m_dirSprite.transform.localPosition;
+			}
 		}
 		else if (go.GetComponent<UIListItem>() != null)
 		{
@@ -207,6 +229,10 @@ public static class Program
 		else if (sfx != null)
 		{
 			what = "effect " + go.name + " " + sfx.state;
+		}
+		else if (go.GetComponent<XVirtualGamePad>() != null)
+		{
+			what = "game pad direction " + go.GetComponent<XVirtualGamePad>().direction;
 		}
 		else if (cam != null)
 		{
