@@ -44,6 +44,11 @@ public class LobbyTests
 		Assert.True(unit == null && Loader().m_SlotChar[0] == null);
 		Assert.Equal("Prototype", Application.loadedLevelName);
 		Assert.True(Play.Shown("BattlePanel") && !Play.Shown("LobbyPanel"));
+
+		// Back from the battle, the stats page loads the character again.
+		Play.Run("step 2", "send GameResultWindow Show true", "tap BackToLobbyButton", "step 6", "tap CharPropButton");
+		Assert.True(Loader().m_SlotChar[0].gameObject.active);
+		Assert.Equal("1", Play.Text("CON"));
 	}
 
 	[Fact]

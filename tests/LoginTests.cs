@@ -97,6 +97,9 @@ public class LoginTests
 		Assert.True(Play.Shown("CharItem0"));
 		Play.Run("tap Slot0");
 		Assert.True(Play.Shown("WuBaJing(Clone)"));
+		// A profile made again in a used slot shows the new character, not the old one.
+		Play.Run("tap CreateButton", "step 1");
+		Assert.True(Play.Shown("8000001(Clone)") && !Play.Shown("WuBaJing(Clone)"));
 
 		Play.Run("tap Slot2");
 		Assert.Equal("Cost 100000 to Play or not", Play.Text("Message"));
