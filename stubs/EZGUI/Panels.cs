@@ -22,11 +22,6 @@ public class UIPanelBase : MonoBehaviour
     [NonSerialized] bool _broughtIn;
     [NonSerialized] EZTransitionDelegate _tempDelegates;
 
-    public bool isBroughtIn
-    {
-        get { return _broughtIn; }
-    }
-
     public void BringIn()
     {
         _broughtIn = true;

@@ -16,11 +16,6 @@ public class UIButton : SpriteRoot
         _inputDelegates += d;
     }
 
-    public void RemoveInputDelegate(EZInputDelegate d)
-    {
-        _inputDelegates -= d;
-    }
-
     // The host delivers a pointer event here: the input delegates see it first, then a tap on an
     // active button calls methodToInvoke on scriptWithMethodToInvoke.
     public void OnInput(ref POINTER_INFO ptr)

@@ -62,20 +62,6 @@ namespace UnityEngine
 			return Cloner.Clone(original);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Cloner.Clone(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Cloner.Clone(original);
-		}
-
 		public static void Destroy(Object o)
 		{
 			Host.QueueDestroy(o);
@@ -114,10 +100,6 @@ namespace UnityEngine
 			Host.Created(this, register);
 		}
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public Transform transform
 		{
 			get { return _transform; }
@@ -139,11 +121,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool activeSelf
-		{
-			get { return _active; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get
@@ -155,11 +132,6 @@ namespace UnityEngine
 		internal bool running
 		{
 			get { return _live && activeInHierarchy; }
-		}
-
-		public void SetActive(bool value)
-		{
-			active = value;
 		}
 
 		public void SetActiveRecursively(bool value)
@@ -441,7 +413,6 @@ namespace UnityEngine
 	{
 		internal Vector3 _localPosition;
 		internal Quaternion _localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 		[NonSerialized] internal Transform _parent;
 		[NonSerialized] internal List<Transform> _children = new List<Transform>();
 
@@ -520,18 +491,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return _children[index];
-		}
-
-		public Transform Find(string name)
-		{
-			foreach (Transform child in _children)
-			{
-				if (child.name == name)
-				{
-					return child;
-				}
-			}
-			return null;
 		}
 	}
 

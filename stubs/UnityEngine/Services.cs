@@ -160,8 +160,6 @@ namespace UnityEngine
 			return s_values.TryGetValue(key, out v) ? v : defaultValue;
 		}
 
-		public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-
 		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
 
 		public static void SetString(string key, string value)
