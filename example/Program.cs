@@ -115,29 +115,24 @@ public static class Program
 	{
 		foreach (MonoBehaviour mb in Array.FindAll(go.GetComponentsInChildren<MonoBehaviour>(true), c => c.gameObject == go))
 		{
-			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			MethodInfo m = Messages.Find(mb.GetType(), method, args.Length);
+			if (m == null)
 			{
-				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					ParameterInfo[] ps = m.GetParameters();
-					if (m.Name != method || ps.Length != args.Length)
-					{
-						continue;
-					}
-					object[] values = new object[ps.Length];
-					for (int i = 0; i < ps.Length; i++)
-					{
-						Type pt = ps[i].ParameterType;
-						values[i] = args[i] == "null" ? null : pt.IsEnum ? Enum.Parse(pt, args[i]) : Convert.ChangeType(args[i], pt, CultureInfo.InvariantCulture);
-					}
-					object result = m.Invoke(mb, values);
-					if (result != null)
-					{
-						Console.WriteLine("= " + result);
-					}
-					return;
-				}
+				continue;
 			}
+			ParameterInfo[] ps = m.GetParameters();
+			object[] values = new object[ps.Length];
+			for (int i = 0; i < ps.Length; i++)
+			{
+				Type pt = ps[i].ParameterType;
+				values[i] = args[i] == "null" ? null : pt.IsEnum ? Enum.Parse(pt, args[i]) : Convert.ChangeType(args[i], pt, CultureInfo.InvariantCulture);
+			}
+			object result = m.Invoke(mb, values);
+			if (result != null)
+			{
+				Console.WriteLine("= " + result);
+			}
+			return;
 		}
 		throw new ArgumentException(go.name + " has no " + method + " taking " + args.Length + " arguments");
 	}

@@ -28,17 +28,11 @@ public class UIButton : SpriteRoot
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && gameObject.activeInHierarchy
             && scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
         {
-            BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            MethodInfo m = Messages.Find(scriptWithMethodToInvoke.GetType(), methodToInvoke, 0);
 
-            for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
+            if (m != null)
             {
-                MethodInfo m = t.GetMethod(methodToInvoke, flags, null, Type.EmptyTypes, null);
-
-                if (m != null)
-                {
-                    m.Invoke(scriptWithMethodToInvoke, null);
-                    return;
-                }
+                m.Invoke(scriptWithMethodToInvoke, null);
             }
         }
     }

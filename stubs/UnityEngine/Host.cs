@@ -349,11 +349,11 @@ namespace UnityEngine
 	}
 
 	/// <summary>Finds a message method by name, private ones too, most derived class first.</summary>
-	internal static class Messages
+	public static class Messages
 	{
 		static Dictionary<string, MethodInfo> s_cache = new Dictionary<string, MethodInfo>();
 
-		internal static MethodInfo Find(Type type, string name, int argc)
+		public static MethodInfo Find(Type type, string name, int argc)
 		{
 			string key = type.FullName + ":" + name + ":" + argc;
 			MethodInfo found;
