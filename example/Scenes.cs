@@ -17,7 +17,6 @@ public static class Scenes
 		Application.RegisterLevel("UnitMain", UnitMainScene);
 		Application.RegisterLevel("UnitEXMain", UnitEXMainScene);
 		Resources.Register(XResourcePaths.m_panel + "LoginPanel", Host.Prefab(LoginPanel));
-		Resources.Register("Data/ExpTable", new TextAsset("<table><level num=\"1\" exp=\"0\"/><level num=\"2\" exp=\"100\"/><level num=\"3\" exp=\"250\"/></table>"));
 		foreach (string unit in new string[] { "8000001", "WuBaJing" })
 		{
 			Resources.Register(XResourcePaths.m_unit + unit, Host.Prefab(() => Unit(unit, "Untagged")));

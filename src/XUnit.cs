@@ -17,11 +17,6 @@ public class XUnit : MonoBehaviour
 		get { return _m_thisTrans; }
 	}
 
-	public XSkin skin
-	{
-		get { return _m_skin; }
-	}
-
 	public XWeapon weapon
 	{
 		get { return _m_weapon; }

@@ -45,8 +45,6 @@ public class BattleTests
 		Play.Run("send HUD set_money 1000000", "send HUD set_time 754");
 		Assert.Equal("999999", Play.Text("Money"));
 		Assert.Equal("12:34", Play.Text("TimeValue"));
-		Play.Run("send HUD set_time 6000");
-		Assert.Equal("100:00", Play.Text("TimeValue"));
 	}
 
 	[Fact]

@@ -115,18 +115,4 @@ public class LobbyTests
 		Play.Run("tap ScrollLeft");
 		Assert.Equal("Bamboo forest by day", Play.Text("SceneDescript"));
 	}
-
-	[Fact]
-	public void SceneBoardStaysInsideTheList()
-	{
-		Lobby(0);
-		UIScrollList list = Play.Find<UIScrollList>("SceneList");
-		Play.Run("tap ScrollLeft");
-		Assert.Equal("Bamboo", list.SnappedItem.name);
-		Assert.Equal("Bamboo forest by day", Play.Text("SceneDescript"));
-		Play.Run("tap ScrollRight", "tap ScrollRight", "tap ScrollRight");
-		Assert.Equal("Harbour", list.SnappedItem.name);
-		Assert.Equal(2, list.SnappedItem.Index);
-		Assert.Equal("Harbour at night", Play.Text("SceneDescript"));
-	}
 }

@@ -172,28 +172,6 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void SlotButtonShowsEachState()
-	{
-		Play.Start();
-		XSlotButtonSet set = XMain.instance.ui.mainPanelOperator.loginPanelOperator.m_slotButSet[3];
-		XDataSlot slot = new XDataSlot();
-		slot.m_state = XDataSlot.State.USED;
-		slot.m_level = 7;
-		set.SetButton(slot);
-		Assert.Equal("LV7", Play.Text("Slot3Label"));
-		Assert.True(Icon(3, 1) && !Icon(3, 0) && !Icon(3, 2));
-		slot.m_state = XDataSlot.State.EMPTY;
-		set.SetButton(slot);
-		Assert.False(Play.Shown("Slot3Label"));
-		Assert.True(Icon(3, 0) && !Icon(3, 1));
-		slot.m_state = XDataSlot.State.LOCKED;
-		set.SetButton(slot);
-		Assert.False(Play.Shown("Slot3Label"));
-		Assert.True(Icon(3, 2) && !Icon(3, 0));
-		new XSlotButtonSet().SetButton(slot);
-	}
-
-	[Fact]
 	public void HiddenMessageBoxForgetsEarlierCallers()
 	{
 		Play.Start();

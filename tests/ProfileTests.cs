@@ -23,6 +23,7 @@ public class ProfileTests
 	public void ExpTableReadsLevelsAndRejectsARepeatedOne()
 	{
 		Play.Start();
+		Resources.Register("Data/ExpTable", new TextAsset("<table><level num=\"1\" exp=\"0\"/><level num=\"2\" exp=\"100\"/></table>"));
 		XExpTable table = new XExpTable();
 		table.LoadFile("Data/ExpTable");
 		Assert.Equal(100, table.GetExp(2));

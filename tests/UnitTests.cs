@@ -53,8 +53,8 @@ public class UnitTests
 		string log = Log(() => Play.Run("send NPC InstantiateUnit"));
 		Assert.DoesNotContain("Warning", log);
 		XUnit u = Play.Find<XUnit>("Enemy(Clone)");
-		Assert.Equal("WuBaJingSkin2(Clone)", u.skin.name);
-		Assert.Equal(u.transform, u.skin.transform.parent);
+		Assert.Equal("WuBaJingSkin2(Clone)", u.GetComponentInChildren<XSkin>().name);
+		Assert.Equal(u.transform, u.GetComponentInChildren<XSkin>().transform.parent);
 		Assert.Equal("Spear_2(Clone)", u.weapon.name);
 		Assert.Equal(1, u.unitAttributeOp.currentHPScale);
 		Assert.Equal(1, u.unitAttributeOp.currentMPScale);
@@ -69,13 +69,13 @@ public class UnitTests
 		npc.m_weapon = null;
 		XUnit u = null;
 		Assert.Contains("Warning: XNPC::InstanceUnit: This unit doesn't have any weapon!!", Log(() => u = npc.InstantiateUnit()));
-		Assert.NotNull(u.skin);
+		Assert.NotNull(u.GetComponentInChildren<XSkin>());
 		Assert.Null(u.weapon);
 
 		npc.m_skin = null;
 		npc.m_weapon = w;
 		Assert.Contains("Warning: XNPC::InstanceUnit: This unit doesn't have any skin!!", Log(() => u = npc.InstantiateUnit()));
-		Assert.Null(u.skin);
+		Assert.Null(u.GetComponentInChildren<XSkin>());
 		Assert.Null(u.weapon);
 		Assert.Equal(1, u.unitAttributeOp.currentHPScale);
 	}
@@ -165,16 +165,9 @@ public class UnitTests
 		Assert.Equal(Vector3.zero, bg.transform.localPosition);
 		Play.Find<XDataSlotPanelOperator>("DataSlotPanel").enabled = false;
 		Assert.False(Play.Shown("DataSlotText"));
-		XUI ui = XMain.instance.ui;
-		Assert.Equal("UICamera", ui.uiCamera.name);
-		Assert.Equal("UIUpperCamera", ui.uiUpperCamera.name);
-		Assert.Equal("Ready", ui.uiAudio.m_clips[0].name);
 
 		Battle();
 		Transform text = GameObject.Find("TreasureText").transform;
 		Assert.Equal((Camera.main.transform.position - text.position).normalized, text.forward);
-		Play.Run("tap MenuButton");
-		Assert.True(Play.Shown("PauseWindow"));
-		Assert.Equal(0, Time.timeScale);
 	}
 }

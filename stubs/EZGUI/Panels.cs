@@ -29,11 +29,6 @@ public class UIPanelBase : MonoBehaviour
         EndTransition("Bring In Forward");
     }
 
-    public void BringInImmediate()
-    {
-        BringIn();
-    }
-
     public void Dismiss()
     {
         _broughtIn = false;

@@ -5,7 +5,7 @@ public delegate void EZInputDelegate(ref POINTER_INFO ptr);
 
 public struct POINTER_INFO
 {
-    public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, DRAG, RELEASE_OFF, MOVE_OFF }
+    public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, DRAG }
 
     public INPUT_EVENT evt;
     public Vector3 inputDelta;

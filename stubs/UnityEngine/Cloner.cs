@@ -1,7 +1,7 @@
 // Stand-in for Unity's Instantiate, written for this project: not Unity. Clones a whole hierarchy; what Unity
-// would serialize is copied (public and [SerializeField] fields of scripts, every field of the stand-in's own
-// components), arrays, lists and [Serializable] classes deeply, and references into the cloned hierarchy point
-// at the clone. Private script fields start fresh.
+// would serialize is copied (public fields of scripts, every field of the stand-in's own components), arrays,
+// lists and [Serializable] classes deeply, and references into the cloned hierarchy point at the clone. Private
+// script fields start fresh.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -94,7 +94,7 @@ namespace UnityEngine
 					{
 						continue;
 					}
-					if (all || f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+					if (all || f.IsPublic)
 					{
 						f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map, all, f.GetValue(to)));
 					}

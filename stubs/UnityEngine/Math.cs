@@ -28,11 +28,6 @@ namespace UnityEngine
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.##}, {1:0.##})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -225,11 +220,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(u, v) * 2;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", x, y, z, w);
-		}
 	}
 
 	public struct Color
@@ -245,10 +235,6 @@ namespace UnityEngine
 			this.g = g;
 			this.b = b;
 			this.a = a;
-		}
-
-		public Color(float r, float g, float b) : this(r, g, b, 1)
-		{
 		}
 
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
@@ -293,11 +279,6 @@ namespace UnityEngine
 			this.y = y;
 			this.width = width;
 			this.height = height;
-		}
-
-		public override string ToString()
-		{
-			return string.Format("(x:{0:0.##}, y:{1:0.##}, width:{2:0.##}, height:{3:0.##})", x, y, width, height);
 		}
 	}
 

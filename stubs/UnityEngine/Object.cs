@@ -37,11 +37,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
 		public override bool Equals(object o)
 		{
 			return o is Object ? this == (Object)o : (o == null && IsNull(this));
@@ -103,11 +98,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return _transform; }
-		}
-
-		public GameObject gameObject
-		{
-			get { return this; }
 		}
 
 		/// <summary>The object's own flag; it runs only while it and all its parents are active.</summary>
@@ -205,11 +195,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
-		}
-
 		/// <summary>Depth first, parents before children; inactive objects only when asked for.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -235,11 +220,6 @@ namespace UnityEngine
 			{
 				Collect(child.gameObject, includeInactive, list);
 			}
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null);
 		}
 
 		public void SendMessage(string methodName, object value)
@@ -288,23 +268,16 @@ namespace UnityEngine
 		public override string name
 		{
 			get { return _gameObject.name; }
-			set { _gameObject.name = value; }
 		}
 
 		public string tag
 		{
 			get { return _gameObject.tag; }
-			set { _gameObject.tag = value; }
 		}
 
 		public T GetComponent<T>()
 		{
 			return _gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return _gameObject.GetComponent(type);
 		}
 
 		public T GetComponentInChildren<T>()
@@ -320,16 +293,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			return _gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			_gameObject.SendMessage(methodName, null);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			_gameObject.SendMessage(methodName, value);
 		}
 	}
 
@@ -448,12 +411,6 @@ namespace UnityEngine
 		{
 			get { return _localPosition; }
 			set { _localPosition = value; }
-		}
-
-		public Quaternion localRotation
-		{
-			get { return _localRotation; }
-			set { _localRotation = value; }
 		}
 
 		public Vector3 position

@@ -11,18 +11,11 @@ namespace UnityEngine
 	{
 		public static float deltaTime;
 		public static float timeScale = 1;
-
-		public static float time
-		{
-			get { return (float)Host.s_time; }
-		}
 	}
 
 	public enum KeyCode
 	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		Space, Escape, Return, UpArrow, DownArrow, LeftArrow, RightArrow,
+		A, E, R, S, W,
 	}
 
 	/// <summary>Keys and axes as the host sets them; a key counts as down for the frame after it was pressed.</summary>
@@ -83,10 +76,6 @@ namespace UnityEngine
 	{
 		string _m_text;
 
-		public TextAsset()
-		{
-		}
-
 		public TextAsset(string text)
 		{
 			_m_text = text;
@@ -124,7 +113,6 @@ namespace UnityEngine
 		/// <summary>Setting the path reads what the file holds.</summary>
 		public static string path
 		{
-			get { return s_path; }
 			set
 			{
 				s_path = value;
@@ -143,16 +131,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			string v;
 			int i;
 			return s_values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
 		}
-
-		public static string GetString(string key) { return GetString(key, string.Empty); }
 
 		public static string GetString(string key, string defaultValue)
 		{
@@ -353,7 +337,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public float length;
 		public float speed = 1;
 	}
@@ -398,7 +381,7 @@ namespace UnityEngine
 					{
 						return null;
 					}
-					s = new AnimationState { name = clipName, length = c.length };
+					s = new AnimationState { length = c.length };
 					_m_states[clipName] = s;
 				}
 				return s;
@@ -430,10 +413,6 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public AudioClip()
-		{
-		}
-
 		public AudioClip(string name)
 		{
 			this.name = name;
@@ -443,13 +422,7 @@ namespace UnityEngine
 	/// <summary>No sound device: played clips are recorded in order.</summary>
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		[NonSerialized] public List<AudioClip> played = new List<AudioClip>();
-
-		public void Play()
-		{
-			played.Add(clip);
-		}
 
 		public void PlayOneShot(AudioClip c)
 		{
@@ -516,11 +489,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
 	{
 	}
 }
