@@ -47,13 +47,7 @@ public class XCharLoader : MonoBehaviour
 
     public void HideAllChars()
     {
-        for (int i = 0; i < m_SlotChar.Length; ++i)
-        {
-            if (m_SlotChar[i] != null)
-            {
-                m_SlotChar[i].gameObject.active = false;
-            }
-        }
+        ShowSelectedChar(-1);
     }
 
     public void UnLoadChars()

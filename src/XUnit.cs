@@ -37,29 +37,28 @@ public class XUnit : MonoBehaviour
 		get { return _m_attackType; }
 	}
 
-	/// <summary>
-	/// The skin becomes a child of the unit at its origin; an earlier skin is destroyed.
-	/// </summary>
 	public void EquipSkin(XSkin skin)
 	{
-		if (_m_skin != null)
-		{
-			Destroy(_m_skin.gameObject);
-		}
-		_m_skin = skin;
-		_m_skin.transform.parent = transform;
-		_m_skin.transform.localPosition = Vector3.zero;
+		_m_skin = Equip(_m_skin, skin);
 	}
 
 	public void EquipWeapon(XWeapon weapon)
 	{
-		if (_m_weapon != null)
+		_m_weapon = Equip(_m_weapon, weapon);
+	}
+
+	/// <summary>
+	/// The part becomes a child of the unit at its origin; the earlier one is destroyed.
+	/// </summary>
+	private T Equip<T>(T old, T part) where T : Component
+	{
+		if (old != null)
 		{
-			Destroy(_m_weapon.gameObject);
+			Destroy(old.gameObject);
 		}
-		_m_weapon = weapon;
-		_m_weapon.transform.parent = transform;
-		_m_weapon.transform.localPosition = Vector3.zero;
+		part.transform.parent = transform;
+		part.transform.localPosition = Vector3.zero;
+		return part;
 	}
 
 	/// <summary>
