@@ -196,7 +196,7 @@ public static class Program
 		{
 			what = go.name + ": \"" + text.Text.Replace("\n", "\\n") + "\"";
 		}
-		else if (bar != null)
+		else if (bar != null && bar.enabled)
 		{
 			what = go.name + ": bar " + bar.Value.ToString("0.00", CultureInfo.InvariantCulture) + (bar.Color != Color.white ? " " + bar.Color : "");
 		}

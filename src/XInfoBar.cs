@@ -236,9 +236,13 @@ public class XInfoBar : MonoBehaviour
     
     protected void OnDisable()
     {
-        // Stops every flashing coroutine, but only the MP bar's colour is reset here.
+        // Stops every flashing coroutine and puts each bar back to white; the flags are cleared so
+        // that flashing starts again when it is next asked for.
         StopAllCoroutines();
         _m_mpBar.SetColor(Color.white);
+        _m_hpBar.SetColor(Color.white);
+        _m_expBar.SetColor(Color.white);
+        _m_isHPFlashing = _m_isMPFlashing = _m_isEXPFlashing = false;
     }
 
     private IEnumerator FlashingHP()

@@ -50,6 +50,13 @@ public class XMessageBoard : MonoBehaviour {
     //////////////////////////////////////////////////////////////////////////
     public void Play(XMessage msg)
     {
+        // A sequence still playing is stopped, and its panel put away, before the new one starts.
+        if (_m_curIndex < _m_list.Count)
+        {
+            _m_mesgPanels[(int)_m_list[_m_curIndex]].DismissImmediate();
+        }
+        StopAllCoroutines();
+        _m_needStop = _m_goDismiss = _m_goNextMsg = false;
         _m_list.Clear();        
 
         switch (msg)
@@ -225,11 +232,13 @@ public class XMessageBoard : MonoBehaviour {
                 {
                     _m_needStop = true;
 
-                    if (_m_theEndDelegate != null)
-                    {
-                        _m_theEndDelegate();
-                    }
+                    // Cleared before calling, so a handler that the end delegate registers is kept.
+                    TheEndHandler endDelegate = _m_theEndDelegate;
                     _m_theEndDelegate = null;
+                    if (endDelegate != null)
+                    {
+                        endDelegate();
+                    }
                     
                 }
 

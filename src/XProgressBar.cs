@@ -64,18 +64,20 @@ public class XProgressBar : MonoBehaviour {
 
     protected void Update()
     {
+        // The bar is on this object, so it is hidden by disabling it: deactivating the object would
+        // stop this Update and the bar could never come back.
         if (XMain.instance.m_setting.m_showHPProgress)
         {
-            if (!_m_progressBar.gameObject.active)
+            if (!_m_progressBar.enabled)
             {
-                _m_progressBar.gameObject.active = true;
+                _m_progressBar.enabled = true;
             }
         }
         else
         {
-            if (_m_progressBar.gameObject.active)
+            if (_m_progressBar.enabled)
             {
-                _m_progressBar.gameObject.active = false;
+                _m_progressBar.enabled = false;
             }
         }
     }

@@ -216,13 +216,15 @@ public class XSFX : XAttachedItem
 				{
 					_m_birthSFX.gameObject.SetActiveRecursively(false);
 					
-					// When a birth stage played, the stand stage starts without its sound, index
-					// 1.
 					if (m_standSFX != null)
 					{
 						_m_standSFX.gameObject.SetActiveRecursively(true);
 						_m_standSFX[_m_standSFX.clip.name].speed = _m_speed;
 						_m_standSFX.Play();
+						if (_m_audio != null && !_m_mute)
+						{
+							_m_audio.PlayWithIndex(1);
+						}
 					}
 					_m_state = SFXState.StandState;
 				}

@@ -100,7 +100,10 @@ public class BattleTests
 
 		XMain.instance.m_setting.m_showHPProgress = false;
 		Play.Steps(1);
-		Assert.False(Play.Shown("HPBar(Clone)"));
+		Assert.DoesNotContain("HPBar(Clone): bar", Program.Screen());
+		XMain.instance.m_setting.m_showHPProgress = true;
+		Play.Steps(1);
+		Assert.Contains("HPBar(Clone): bar 0.25", Program.Screen());
 		XProgressBar kept = bar;
 		hud.DeletProgressBar(ref bar);
 		Play.Steps(1);
@@ -134,6 +137,15 @@ public class BattleTests
 			Assert.False(Play.Shown(msg + "Panel"));
 		}
 		Assert.Equal(1, ends);
+
+		// An end delegate that starts the next sequence and waits for its end.
+		XMessageBoard board = Play.Find<XMessageBoard>("MessageBoard");
+		board.SetTempTheEndDelegate(() => { board.Play(XMessageBoard.XMessage.YouWin); board.SetTempTheEndDelegate(() => ends++); });
+		Play.Run("send MessageBoard Play YouLose", "step 33");
+		Assert.True(Play.Shown("YouWinPanel"));
+		Play.Steps(33);
+		Assert.False(Play.Shown("YouWinPanel"));
+		Assert.Equal(2, ends);
 	}
 
 	[Fact]

@@ -127,6 +127,9 @@ public class LoginTests
 		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSolt(1).m_state);
 		Assert.False(Play.Shown("Slot1Label"));
 		Assert.True(Icon(1, 0) && Play.Shown("CharItem0"));
+		Data.SkillPoint = 3;
+		Data.ResetCurrentSlot();
+		Assert.Equal(0, Data.SkillPoint);
 	}
 
 	[Fact]

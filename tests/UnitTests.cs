@@ -99,7 +99,7 @@ public class UnitTests
 		Play.Steps(16);
 		Assert.Equal(1, deaths);
 		Assert.Equal(SFXState.NonState, s.state);
-		Assert.Equal("CoinSFXBirth CoinSFXDeath CoinSFXDeath", string.Join(" ", s.GetComponent<AudioSource>().played.ConvertAll(c => c.name)));
+		Assert.Equal("CoinSFXBirth CoinSFXStand CoinSFXDeath CoinSFXDeath", string.Join(" ", s.GetComponent<AudioSource>().played.ConvertAll(c => c.name)));
 		Assert.All(s.GetComponentsInChildren<ParticleEmitter>(true), e => Assert.Equal(0, e.particleCount));
 		s.StopAll();
 		XSFX t = XMain.instance.sfxManager.Create("CoinSFX", Vector3.zero, 1);
