@@ -15,7 +15,7 @@ public class XCharLoader : MonoBehaviour
     /// </summary>
     public void LoadSlotChar(int index)
     {
-        XDataSlot slot = XMain.instance.commonData.GetDataSolt(index);
+        XDataSlot slot = XMain.instance.commonData.GetDataSlot(index);
 
         if (m_SlotChar[index] != null)
         {

@@ -170,7 +170,7 @@ public class XCommonData
 		return false;
 	}
 
-	public XDataSlot GetDataSolt(int index)
+	public XDataSlot GetDataSlot(int index)
 	{
 		if (index >= 0 && index < _m_DataSlots.Length)
 		{

@@ -51,13 +51,13 @@ public class XGameResultWindow : MonoBehaviour
     private void BackToLobby()
     {
         Show(false);
-        XMain.instance.stageMaanger.stage = GameStage.LOBBY_STAGE;
+        XMain.instance.stageManager.stage = GameStage.LOBBY_STAGE;
     }
 
     private void Feedback()
     {
         Show(false);
         Application.OpenURL("https://docs.google.com/spreadsheet/viewform?formkey=FEEDBACK_FORM_KEY#gid=0");
-        XMain.instance.stageMaanger.stage = GameStage.LOGIN_STAGE;
+        XMain.instance.stageManager.stage = GameStage.LOGIN_STAGE;
     }
 }

@@ -206,7 +206,7 @@ public class XHUD : MonoBehaviour
     /// <summary>
     /// Passed by ref so the caller's variable is cleared after the object is destroyed.
     /// </summary>
-    public void DeletProgressBar(ref XProgressBar bar)
+    public void DeleteProgressBar(ref XProgressBar bar)
     {
         if (bar != null)
         {

@@ -15,12 +15,12 @@ public class XLobbyPanelOperator : XBasePanelOperator
         // The lobby characters are unloaded before the battle stage starts.
         m_charLoader.UnLoadChars();
         XMain.instance.commonData.m_battleScene = "Prototype";
-        XMain.instance.stageMaanger.stage = GameStage.BATTLE_STAGE;
+        XMain.instance.stageManager.stage = GameStage.BATTLE_STAGE;
     }
 
     public void BackToLogin()
     {
-        XMain.instance.stageMaanger.stage = GameStage.LOGIN_STAGE;
+        XMain.instance.stageManager.stage = GameStage.LOGIN_STAGE;
     }
 
     public void BackToScene()

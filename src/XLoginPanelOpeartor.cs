@@ -59,7 +59,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
     {        
         panelManager.DismissImmediate();
         XMain.instance.commonData.m_battleScene = "Prototype";
-        XMain.instance.stageMaanger.stage = GameStage.BATTLE_STAGE;        
+        XMain.instance.stageManager.stage = GameStage.BATTLE_STAGE;        
     }
 
     public void GoToOptionScreen()
@@ -84,7 +84,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
 
         int currentIndex = XMain.instance.commonData.m_currentSlotDataIndex;
         XMain.instance.commonData.ResetCurrentSlot();
-        XDataSlot dataSlot = XMain.instance.commonData.GetDataSolt(currentIndex);
+        XDataSlot dataSlot = XMain.instance.commonData.GetDataSlot(currentIndex);
         
         dataSlot.m_state = XDataSlot.State.USED;
         
@@ -101,7 +101,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
     {
 
         int currentIndex = XMain.instance.commonData.m_currentSlotDataIndex;
-        XDataSlot dataSlot = XMain.instance.commonData.GetDataSolt(currentIndex);
+        XDataSlot dataSlot = XMain.instance.commonData.GetDataSlot(currentIndex);
         
         if (dataSlot != null)
         {
@@ -115,7 +115,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
 
     public void NextStage()
     {
-        XMain.instance.stageMaanger.stage = GameStage.LOBBY_STAGE;
+        XMain.instance.stageManager.stage = GameStage.LOBBY_STAGE;
     }
 
     //////////////////////////////////////////////////////////////////////////
@@ -134,7 +134,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
         XMain.instance.commonData.m_costMoneyEvent += CostMoneyHandler;
         m_Money.Text = XMain.instance.commonData.totalMoney.ToString();
         
-        XLoginStage loginStage = (XLoginStage)XMain.instance.stageMaanger.GetStage(GameStage.LOGIN_STAGE);
+        XLoginStage loginStage = (XLoginStage)XMain.instance.stageManager.GetStage(GameStage.LOGIN_STAGE);
         // There is no matching unsubscribe, so the login stage keeps this handler until the stage
         // itself is released.
         loginStage.m_loadSceneDoneEvent += LoadSceneDone;
@@ -155,7 +155,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
 
         for (int i = 0; i < m_slotButSet.Length; ++i)
         {
-            XDataSlot dataSlot = XMain.instance.commonData.GetDataSolt(i);
+            XDataSlot dataSlot = XMain.instance.commonData.GetDataSlot(i);
 
             if (dataSlot != null)
             {
@@ -191,7 +191,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
         // An offset of -10 on z puts the frame in front of the button.
         SelectFrame.transform.position = m_slotButSet[index].m_slotBut.gameObject.transform.position + new Vector3(0, 0, -10); 
                                                                                              
-        XDataSlot dataSlot = XMain.instance.commonData.GetDataSolt(index);
+        XDataSlot dataSlot = XMain.instance.commonData.GetDataSlot(index);
  
         if (dataSlot != null)
         {
@@ -239,7 +239,7 @@ public class XLoginPanelOpeartor : XBasePanelOperator
     {
         if (ok)
         {
-            XDataSlot dataSlot = XMain.instance.commonData.GetDataSolt(_m_TargetSlotID);
+            XDataSlot dataSlot = XMain.instance.commonData.GetDataSlot(_m_TargetSlotID);
             dataSlot.m_state = XDataSlot.State.EMPTY;
             SetupDataSlot(_m_TargetSlotID);
             m_slotButSet[_m_TargetSlotID].SetButton(dataSlot);

@@ -27,7 +27,7 @@ public class XMain : MonoBehaviour
 		get { return _m_commonData; }
 	}
 
-	public XStageManager stageMaanger
+	public XStageManager stageManager
 	{
 		get { return _m_stageManager; }
 	}
@@ -52,7 +52,7 @@ public class XMain : MonoBehaviour
 
 	protected void Start()
 	{
-		stageMaanger.stage = GameStage.LOGIN_STAGE;
+		stageManager.stage = GameStage.LOGIN_STAGE;
 	}
 
 	protected void OnApplicationQuit()

@@ -86,7 +86,7 @@ public class XPauseWindow : MonoBehaviour
             XMain.instance.ui.mainPanelOperator.battlePanelOperator.hud.virtualGamePad.Pause = false;
             Time.timeScale = 1;
             // timeScale is reset before leaving the stage, or the login stage would start frozen.
-            XMain.instance.stageMaanger.stage = GameStage.LOGIN_STAGE;
+            XMain.instance.stageManager.stage = GameStage.LOGIN_STAGE;
         }
     }
 

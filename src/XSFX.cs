@@ -18,7 +18,7 @@ public class XSFX : XAttachedItem
 	private float _m_speed = 1.0f;
 	private Color _m_color = Color.white;
 	public delegate void OnDeathHandler(XSFX sfx);
-	private OnDeathHandler _m_onDeathHandelr;
+	private OnDeathHandler _m_onDeathHandler;
 
 	private List<ParticleEmitter> _m_particleEmitterList = new List<ParticleEmitter>();
 
@@ -75,7 +75,7 @@ public class XSFX : XAttachedItem
 	/// </summary>
 	public void SetTempOnDeathHandler(OnDeathHandler dele)
 	{
-		_m_onDeathHandelr += dele;
+		_m_onDeathHandler += dele;
 	}
 
 	public bool isPlaying
@@ -266,22 +266,22 @@ public class XSFX : XAttachedItem
 					// leftovers.
 					ResetParticles();
 
-					if (_m_onDeathHandelr != null)
+					if (_m_onDeathHandler != null)
 					{
-						_m_onDeathHandelr(this);
+						_m_onDeathHandler(this);
 					}
 					// Cleared after calling so handlers fire once per death.
-					_m_onDeathHandelr = null;
+					_m_onDeathHandler = null;
 				}
 			}
 			else
 			{
 				_m_state = SFXState.NonState;
-				if (_m_onDeathHandelr != null)
+				if (_m_onDeathHandler != null)
 				{
-					_m_onDeathHandelr(this);
+					_m_onDeathHandler(this);
 				}
-				_m_onDeathHandelr = null;
+				_m_onDeathHandler = null;
 			}
 		}
 	}

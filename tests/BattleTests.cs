@@ -105,7 +105,7 @@ public class BattleTests
 		Play.Steps(1);
 		Assert.Contains("HPBar(Clone): bar 0.25", Program.Screen());
 		XProgressBar kept = bar;
-		hud.DeletProgressBar(ref bar);
+		hud.DeleteProgressBar(ref bar);
 		Play.Steps(1);
 		Assert.Null(bar);
 		Assert.True(kept == null);
@@ -171,7 +171,7 @@ public class BattleTests
 		Play.Run("tap YesButton", "step 8");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("Login", Application.loadedLevelName);
-		Assert.Equal(GameStage.LOGIN_STAGE, XMain.instance.stageMaanger.stage);
+		Assert.Equal(GameStage.LOGIN_STAGE, XMain.instance.stageManager.stage);
 	}
 
 	[Fact]
@@ -217,7 +217,7 @@ public class BattleTests
 		Assert.False(XBattleRoot.instance.playerController.enableGamePad);
 		Assert.Equal(Vector3.zero, Unit().transform.position);
 		Play.Run("tap BackToLobbyButton", "step 8");
-		Assert.Equal(GameStage.LOBBY_STAGE, XMain.instance.stageMaanger.stage);
+		Assert.Equal(GameStage.LOBBY_STAGE, XMain.instance.stageManager.stage);
 		Assert.True(Play.Shown("LobbyPanel"));
 
 		Play.Run("tap PlayButton", "step 8", "send GameResultWindow Show true", "tap FeedbackButton", "step 8");

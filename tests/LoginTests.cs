@@ -106,7 +106,7 @@ public class LoginTests
 		Play.Run("tap YesButton");
 		Assert.False(Play.Shown("MessageBox"));
 		Assert.True(Icon(2, 0));
-		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSolt(2).m_state);
+		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSlot(2).m_state);
 		Assert.Equal(2, Data.m_currentSlotDataIndex);
 	}
 
@@ -115,16 +115,16 @@ public class LoginTests
 	{
 		Play.Start();
 		Play.Run("tap Slot1", "tap CreateButton");
-		Assert.Equal(XDataSlot.State.USED, Data.GetDataSolt(1).m_state);
+		Assert.Equal(XDataSlot.State.USED, Data.GetDataSlot(1).m_state);
 		Assert.Equal("LV1", Play.Text("Slot1Label"));
 
 		Play.Run("tap DeleteButton");
 		Assert.Equal("Are you sure to delete this profile?", Play.Text("Message"));
 		Play.Run("tap NoButton");
-		Assert.Equal(XDataSlot.State.USED, Data.GetDataSolt(1).m_state);
+		Assert.Equal(XDataSlot.State.USED, Data.GetDataSlot(1).m_state);
 
 		Play.Run("tap DeleteButton", "tap YesButton");
-		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSolt(1).m_state);
+		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSlot(1).m_state);
 		Assert.False(Play.Shown("Slot1Label"));
 		Assert.True(Icon(1, 0) && Play.Shown("CharItem0"));
 		Data.SkillPoint = 3;
@@ -162,7 +162,7 @@ public class LoginTests
 		Assert.True(login == null);
 
 		// Back at the login, the unloaded panel's handlers are gone and the new one sets the camera up.
-		XMain.instance.stageMaanger.stage = GameStage.LOGIN_STAGE;
+		XMain.instance.stageManager.stage = GameStage.LOGIN_STAGE;
 		Play.Steps(6);
 		Assert.True(Play.Shown("StartPage"));
 		Assert.Equal(200, Play.Find<Camera>("CharCamera").pixelRect.width);
@@ -181,8 +181,8 @@ public class LoginTests
 		Play.Run("tap ExitButton", "tap NoButton", "tap Slot2", "tap NoButton", "tap Slot3", "tap YesButton");
 		Assert.False(Host.quit);
 		Assert.Null(Application.openedURL);
-		Assert.Equal(XDataSlot.State.LOCKED, Data.GetDataSolt(2).m_state);
-		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSolt(3).m_state);
+		Assert.Equal(XDataSlot.State.LOCKED, Data.GetDataSlot(2).m_state);
+		Assert.Equal(XDataSlot.State.EMPTY, Data.GetDataSlot(3).m_state);
 	}
 
 	[Fact]

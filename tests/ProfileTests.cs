@@ -15,8 +15,8 @@ public class ProfileTests
 		Play.Start(prefs);
 		Assert.Equal("1234", Play.Text("LoginMoney"));
 		Assert.Equal("LV1", Play.Text("Slot0Label"));
-		Assert.Equal(XDataSlot.State.USED, XMain.instance.commonData.GetDataSolt(0).m_state);
-		Assert.Equal(XDataSlot.State.LOCKED, XMain.instance.commonData.GetDataSolt(2).m_state);
+		Assert.Equal(XDataSlot.State.USED, XMain.instance.commonData.GetDataSlot(0).m_state);
+		Assert.Equal(XDataSlot.State.LOCKED, XMain.instance.commonData.GetDataSlot(2).m_state);
 	}
 
 	[Fact]
