@@ -146,12 +146,12 @@ public class XLoginPanelOpeartor : XBasePanelOperator
     }
 
     /// <summary>
-    /// Each time the panel is enabled it returns to panel 0 and refreshes every slot button from
+    /// Each time the panel is enabled it returns to the start page and refreshes every slot button from
     /// the saved slot data.
     /// </summary>
     protected void OnEnable()
     {
-        panelManager.BringInImmediate(0);
+        panelManager.BringInImmediate((int)EPanels_LoginState.Start);
 
         for (int i = 0; i < m_slotButSet.Length; ++i)
         {

@@ -110,7 +110,7 @@ public class XSFX : XAttachedItem
 			_m_birthSFX.Play();
 			if (_m_audio != null && !_m_mute)
 			{
-				_m_audio.PlayWithIndex(0);
+				_m_audio.PlayWithIndex((int)SFXSlot.BirthSlot);
 			}
 		}
 		// The state is set even without a birth stage, so Update moves straight on to stand.
@@ -133,7 +133,7 @@ public class XSFX : XAttachedItem
 			_m_deathSFX.Play();
 			if (_m_audio != null && !_m_mute)
 			{
-				_m_audio.PlayWithIndex(2);
+				_m_audio.PlayWithIndex((int)SFXSlot.DeathSlot);
 			}
 		}
 	}
@@ -223,7 +223,7 @@ public class XSFX : XAttachedItem
 						_m_standSFX.Play();
 						if (_m_audio != null && !_m_mute)
 						{
-							_m_audio.PlayWithIndex(1);
+							_m_audio.PlayWithIndex((int)SFXSlot.StandSlot);
 						}
 					}
 					_m_state = SFXState.StandState;
@@ -238,7 +238,7 @@ public class XSFX : XAttachedItem
 					_m_standSFX.Play();
 					if (_m_audio != null && !_m_mute)
 					{
-						_m_audio.PlayWithIndex(1);
+						_m_audio.PlayWithIndex((int)SFXSlot.StandSlot);
 					}
 				}
 				_m_state = SFXState.StandState;
