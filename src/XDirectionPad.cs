@@ -80,22 +80,22 @@ public class XDirectionPad : XBaseButton
             if (_m_repeat)
             {
                 Vector3 pos = _m_dirButton.renderCamera.ScreenToWorldPoint(ptr.devicePos);
-                Vector2 p = new Vector2(pos.x, pos.y);
-                Vector2 p1 = new Vector2(_m_dirButtonTrans.position.x,
-                                         _m_dirButtonTrans.position.y);
-                Vector2 v = p - p1;
+                Vector2 pointer = new Vector2(pos.x, pos.y);
+                Vector2 center = new Vector2(_m_dirButtonTrans.position.x,
+                                             _m_dirButtonTrans.position.y);
+                Vector2 offset = pointer - center;
 
                 // Keeps the thumb inside the pad radius however far the finger moves.
-                v = Vector2.ClampMagnitude(v, m_limitedSpriteMove);
+                offset = Vector2.ClampMagnitude(offset, m_limitedSpriteMove);
 
-                Vector2 newPos = p1 + v;
+                Vector2 newPos = center + offset;
 
                 _m_dirSpriteTrans.position = new Vector3(newPos.x, newPos.y, -9);
 
-                Vector3 pp = new Vector3(_m_dirSpriteTrans.position.x, _m_dirSpriteTrans.position.y, 0);
-                Vector3 pp1 = new Vector3(_m_dirButtonTrans.position.x, _m_dirButtonTrans.position.y, 0);
+                Vector3 thumbPos = new Vector3(_m_dirSpriteTrans.position.x, _m_dirSpriteTrans.position.y, 0);
+                Vector3 centerPos = new Vector3(_m_dirButtonTrans.position.x, _m_dirButtonTrans.position.y, 0);
 
-                Vector3 deltaDir = pp - pp1;
+                Vector3 deltaDir = thumbPos - centerPos;
 
                 // Gives a value from 0 to 1, e.g. 35 units out with the default limit of 70 is
                 // 0.5.
