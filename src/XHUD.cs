@@ -195,9 +195,7 @@ public class XHUD : MonoBehaviour
     {
         if (m_progressBar != null)
         {
-            XProgressBar bar = Instantiate(m_progressBar) as XProgressBar;
-
-            return bar;
+            return Instantiate(m_progressBar) as XProgressBar;
         }
 
         return null;

@@ -51,7 +51,6 @@ public class XHelpWindow : MonoBehaviour
 
     protected void OnEnable()
     {
-        string value = string.Empty;
         // Shows only page 1 and hides the rest each time the window opens.
         for (int i = 1; i < _m_pages.Length; ++i)
         {
@@ -63,8 +62,6 @@ public class XHelpWindow : MonoBehaviour
             {
                 _m_pages[i].Dismiss();
             }
-
-            value += ".  ";
         }
 
         _m_currentPage = 1;

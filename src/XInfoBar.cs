@@ -155,7 +155,7 @@ public class XInfoBar : MonoBehaviour
     public void ChangeHPCallback(XUnit sender, int currentHP, int maxHP)
     {
         // The ratio is the fraction of the bar to fill; a maxHP of zero gives NaN or Infinity.
-        hpBarProgress = (float)currentHP / (float)maxHP;
+        hpBarProgress = (float)currentHP / maxHP;
         if (_m_HP != null)
         {
             _m_HP.Text = currentHP.ToString() + "/" + maxHP.ToString();
@@ -163,7 +163,7 @@ public class XInfoBar : MonoBehaviour
     }
     public void ChangeMPCallback(XUnit sender, int currentMP, int maxMP)
     {
-        mpBarProgress = (float)currentMP / (float)maxMP;
+        mpBarProgress = (float)currentMP / maxMP;
 
         // The MP bar flashes only while it is full.
         if (mpBarProgress >= 1)
@@ -182,7 +182,7 @@ public class XInfoBar : MonoBehaviour
     }
     public void ChangeEXPCallback(XUnit sender, int currentEXP, int nextLevelEXP)
     {
-        expBarProgress = (float)currentEXP / (float)nextLevelEXP;
+        expBarProgress = (float)currentEXP / nextLevelEXP;
     }
 
     protected void Awake()

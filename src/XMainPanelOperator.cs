@@ -227,12 +227,10 @@ public class XMainPanelOperator : XBasePanelOperator {
         // XMessageBox.
         _m_messageBox = GetComponentsInChildren<XMessageBox>(true)[0];
 
-        Component[] parents = GetComponentsInChildren<UIPanel>(true);
+        UIPanel[] panels = GetComponentsInChildren<UIPanel>(true);
 
-        foreach (Component parent in parents)
+        foreach (UIPanel panel in panels)
         {
-            UIPanel panel = (UIPanel)parent;
-
             // Only direct children are panels of this operator; nested UIPanels belong to their
             // own managers.
             if (panel.transform.parent == transform)

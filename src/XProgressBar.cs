@@ -48,7 +48,7 @@ public class XProgressBar : MonoBehaviour {
     {
         // Divides the current value by the maximum, for example 30 / 120 = 0.25. If max is 0,
         // current/max comes out as NaN or infinity.
-        _m_progressBar.Value = (float)current/(float)max;
+        _m_progressBar.Value = (float)current/max;
     }
 
     //////////////////////////////////////////////////////////////////////////
